@@ -1,0 +1,18 @@
+using System.Web.Http;
+using System.Web.Mvc;
+using System.Web.Routing;
+using testweb.Models;
+
+namespace testweb
+{
+    public class MvcApplication : System.Web.HttpApplication
+    {
+        protected void Application_Start()
+        {
+            GlobalConfiguration.Configure(WebApiConfig.Register);
+            FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
+            RouteConfig.RegisterRoutes(RouteTable.Routes);
+            new Database1Entities6().Database.EnsureCreated();
+        }
+    }
+}
