@@ -25,12 +25,12 @@ namespace testweb.Controllers
                 string fileName = Path.GetFileName(fileToSave.FileName);
                 try
                 {
-                    fileToSave.SaveAs(Server.MapPath("~\\Files\\" + fileName));
+                    fileToSave.SaveAs(Server.MapPath("~/Files/" + fileName));
                 }
                 catch (Exception)
                 {
                 }
-                u.ImageLink = Server.MapPath("~\\Files\\" + fileName);
+                u.ImageLink = Server.MapPath("~/Files/" + fileName);
                 u.SecurityQuestion = Request["securityQuestion"];
                 db.Users.Add(u);
                 db.SaveChanges();

@@ -42,7 +42,7 @@ namespace testweb.Controllers
                 string fileName = Path.GetFileName(fileToSave.FileName);
                 try
                 {
-                    fileToSave.SaveAs(Server.MapPath("~\\Images\\" + fileName));
+                    fileToSave.SaveAs(Server.MapPath("~/Images/" + fileName));
                 }
                 catch (Exception)
                 {
