@@ -16,11 +16,13 @@ r=$(curl -sL $B/)
 t "home page links" '[[ $r == *Account/Signup* && $r == *Event/CreateEvent* ]]'
 
 e=u$n@example.org
-r=$(curl -si -F Email=$e -F Password=pw$n -F securityQuestion=Pet -F SecurityAnswer=Rex -F file=@$pic $B/Account/Signup)
+r=$(curl -si -F Email=$e -F Password=pw$n -F securityQuestion=Pet -F SecurityAnswer=Rex -F file=@$pic\;filename=p$n.png $B/Account/Signup)
 t "sign up" '[[ $r == *" 301 "*"Location: /"* ]]'
+r=$(curl -s -F Email=t$e -F file=@$pic\;filename=p$n.txt $B/Account/Signup)
+t "sign up with a text file" '[[ $r == *type=\"file\"* ]]'
 t "check email" '[[ $(curl -s "$B/Home/CheckEmail?Email=$e") == true && $(curl -s "$B/Home/CheckEmail?Email=x$e") == false ]]'
 
-r=$(curl -si -d email=$e -d password=pw$n $B/Account/Login)
+r=$(curl -si -c $pic.j -d email=$e -d password=pw$n $B/Account/Login)
 t "log in" '[[ $r == *" 301 "*"Location: /"* ]]'
 r=$(curl -si -d email=$e -d password=bad $B/Account/Login)
 t "wrong password" '[[ $r == *" 200 "*name=\"password\"* ]]'
@@ -30,10 +32,13 @@ t "forgotten password" '[[ $r == *pw$n* ]]'
 r=$(curl -s -d Email=$e -d securityQuestion=Pet -d SecurityAnswer=Cat $B/Account/ForgotPassword)
 t "wrong answer" '[[ $r != *pw$n* ]]'
 
-r=$(curl -si -F Title="Jazz$n night" -F Description="Live$n music" -F file=@$pic\;filename=e$n.png $B/Event/CreateEvent)
+t "create event needs log in" '[[ $(curl -si -F Title=A$n $B/Event/CreateEvent) == *Account/Login* ]]'
+r=$(curl -si -b $pic.j -F Title="Jazz$n night" -F Description="Live$n music" -F file=@$pic\;filename=e$n.png $B/Event/CreateEvent)
 t "create event" '[[ $r == *" 301 "* && $(curl -s $B/Images/e$n.png) == "picture $n" ]]'
-r=$(curl -s -d Title=None$n $B/Event/CreateEvent)
+r=$(curl -s -b $pic.j -d Title=None$n $B/Event/CreateEvent)
 t "create event without file" '[[ $r == *type=\"file\"* && $(curl -s $B/Event/AllEvents) != *None$n* ]]'
+r=$(curl -s -b $pic.j -F file=@$pic\;filename=e$n.txt $B/Event/CreateEvent)
+t "create event with a text file" '[[ $r == *type=\"file\"* ]]'
 
 t "all events" '[[ $(curl -s $B/Event/AllEvents) == *Jazz$n* ]]'
 t "search" '[[ $(curl -s "$B/Event/AllEvents?search=Jazz$n") == *Jazz$n* && $(curl -s "$B/Event/AllEvents?search=Live$n") == *Jazz$n* && $(curl -s "$B/Event/AllEvents?search=Rock$n") != *Jazz$n* ]]'

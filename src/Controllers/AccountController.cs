@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Security;
 using testweb.Models;
 
 namespace testweb.Controllers
@@ -23,12 +24,15 @@ namespace testweb.Controllers
             {
                 HttpPostedFileBase fileToSave = Request.Files[0];
                 string fileName = Path.GetFileName(fileToSave.FileName);
+                if (!new[] { ".png", ".jpg", ".jpeg", ".gif" }.Contains(Path.GetExtension(fileName).ToLower()))
+                    return View(u);
                 try
                 {
                     fileToSave.SaveAs(Server.MapPath("~/Files/" + fileName));
                 }
                 catch (Exception)
                 {
+                    return View(u);
                 }
                 u.ImageLink = Server.MapPath("~/Files/" + fileName);
                 u.SecurityQuestion = Request["securityQuestion"];
@@ -55,7 +59,10 @@ namespace testweb.Controllers
             foreach(User user in dbPw)
             {
                 if (user.Password.Equals(pw))
-                    return RedirectPermanent("~/");   
+                {
+                    FormsAuthentication.SetAuthCookie(email, false);
+                    return RedirectPermanent("~/");
+                }
             }
             return View();
         }

@@ -33,6 +33,7 @@ namespace testweb.Controllers
             return View(db.Events.Find(id));
         }
 
+        [Authorize]
         public ActionResult CreateEvent(Event e)
         {
            
@@ -40,12 +41,15 @@ namespace testweb.Controllers
             {
                 HttpPostedFileBase fileToSave = Request.Files[0];
                 string fileName = Path.GetFileName(fileToSave.FileName);
+                if (!new[] { ".png", ".jpg", ".jpeg", ".gif" }.Contains(Path.GetExtension(fileName).ToLower()))
+                    return View();
                 try
                 {
                     fileToSave.SaveAs(Server.MapPath("~/Images/" + fileName));
                 }
                 catch (Exception)
                 {
+                    return View();
                 }
                 e.ImageLink = "Images/" + fileName;
                 db.Events.Add(e);
