@@ -54,9 +54,9 @@ namespace testweb.Controllers
             string email = Request["email"];
             string pw = Request["password"];
 
-            var dbPw = from usr in db.Users where email.Equals(usr.Email) select usr;
+            var users = from usr in db.Users where email.Equals(usr.Email) select usr;
                       
-            foreach(User user in dbPw)
+            foreach(User user in users)
             {
                 if (user.Password.Equals(pw))
                 {
@@ -77,9 +77,9 @@ namespace testweb.Controllers
         {
             u.SecurityQuestion = Request["securityQuestion"];
 
-            var dbPw = from usr in db.Users where u.Email.Equals(usr.Email) select usr;
+            var users = from usr in db.Users where u.Email.Equals(usr.Email) select usr;
 
-            foreach(User user in dbPw)
+            foreach(User user in users)
             {
                 if(user.SecurityQuestion.Equals(u.SecurityQuestion) && user.SecurityAnswer.Equals(u.SecurityAnswer))
                 {
