@@ -16,11 +16,11 @@ namespace testweb.Controllers
 
         public JsonResult CheckEmail()
         {
-            string userName = Request["Email"];
-            var cn = from usr in db.Users where usr.Email.Equals(userName) select usr;
+            string email = Request["Email"];
+            var users = from usr in db.Users where usr.Email.Equals(email) select usr;
             try
             {
-                if(cn.First() != null)
+                if(users.First() != null)
                 {
                     return Json(true, JsonRequestBehavior.AllowGet);
                 }
